@@ -211,18 +211,17 @@ namespace SEM
                         {
 
                             case 'D':
-                                // Substring(0,4) throws on lines shorter than four characters that
-                                // start with 'D'. The 'F' and 'S' cases take fixed offsets, 6 for
-                                // "From: " and 9 for "Subject: ", without checking the rest of the
-                                // header name, so any line starting with F or S overwrites these
-                                // fields.
-                                if (popTemp.Substring(0,4)=="Date")
+                                // Only the lines that carry the header's name fill it, so a
+                                // Sender: header or a body line never replaces these fields.
+                                if (popTemp.StartsWith("Date: "))
                                 tempHeader[0] = popTemp.Substring(6);
                                 break;
                             case 'F':
+                                if (popTemp.StartsWith("From: "))
                                 tempHeader[1] = popTemp.Substring(6);
                                 break;
                             case 'S':
+                                if (popTemp.StartsWith("Subject: "))
                                 tempHeader[2] = popTemp.Substring(9);
                                 break;
                             case 'C':
@@ -272,15 +271,13 @@ namespace SEM
         {
             string tempString = "";
             tempString = lastRow;
-            // Only a Content-Type line at least 25 characters long whose value starts at index 14
-            // ("Content-Type: " is 14 characters) with "text/plain" is read as the body; any other
-            // content type returns an empty string, so the caller keeps scanning the header lines.
-            if (tempString.Length>=25&&tempString.Substring(14,10).ToLower() == "text/plain")
+            // Only a Content-Type line whose value starts at index 14 ("Content-Type: " is 14
+            // characters) with "text/plain" is read as the body; any other content type returns an
+            // empty string, so the caller keeps scanning the header lines.
+            if (tempString.Length>=24&&tempString.Substring(14,10).ToLower() == "text/plain")
             {
-                // Skips the Content-Type line's follow-up line and then every line up to the first
-                // blank one, which ends this part's headers, so header text never reaches the
-                // spoken body.
-                popTemp = popReader.ReadLine();
+                // Skips every line up to the first blank one, which ends this part's headers, so
+                // header text never reaches the spoken body.
                 tempString = "";
                 popTemp = popReader.ReadLine();
                 while (popTemp != "")

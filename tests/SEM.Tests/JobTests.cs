@@ -73,8 +73,9 @@ namespace SEM.Tests
 			Assert.Equal(4, said.Split(new[] { "a new mail has arrived" }, StringSplitOptions.None).Length - 1);
 			foreach (string line in new[] { "Date:  Mon, 7 Dec 2026 09:15:00 +0000", "From:  Bob Smith  bob@example.com ",
 				"Subject:  Lunch on Friday", "The menu is here:", " see you there.", "Date:  Tue, 8 Dec 2026 18:40:00 +0000",
-				"From:  Carol  carol@example.com ", "Subject:  Weekly digest", "Body:  This message contains non-text parts",
-				"Date:  Thu, 10 Dec 2026 16:05:00 +0000", "From:  Dan  dan@example.com " })
+				"From:  Carol  carol@example.com ", "Subject:  Holiday photos", "The photos are ready.",
+				"Subject:  Weekly digest", "Body:  This message contains non-text parts",
+				"Date:  Thu, 10 Dec 2026 16:05:00 +0000", "From:  Dan  dan@example.com ", "Subject:  Dinner", "See you at 8." })
 			{
 				Assert.Contains(line, said);
 			}
