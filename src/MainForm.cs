@@ -40,24 +40,31 @@ namespace SEM
 		private void checkButton_Click(object sender, EventArgs e)
 		{
 			popMail mail = new popMail();
-			mail.connectFromFile((string)accountsList.SelectedItem);
-			mail.update(accountsList.SelectedItem + ".tmsd", true);
+			//a command ends after the message that connect shows
+			if (mail.connectFromFile((string)accountsList.SelectedItem))
+			{
+				mail.update(accountsList.SelectedItem + ".tmsd", true);
+			}
 			mail.quit();
 		}
 
 		private void readButton_Click(object sender, EventArgs e)
 		{
 			popMail mail = new popMail();
-			mail.connectFromFile((string)accountsList.SelectedItem);
-			mail.readMsg((int)numberBox.Value);
+			if (mail.connectFromFile((string)accountsList.SelectedItem))
+			{
+				mail.readMsg((int)numberBox.Value);
+			}
 			mail.quit();
 		}
 
 		private void showButton_Click(object sender, EventArgs e)
 		{
 			popMail mail = new popMail();
-			mail.connectFromFile((string)accountsList.SelectedItem);
-			messageBox.Text = mail.showMsg((int)numberBox.Value);
+			if (mail.connectFromFile((string)accountsList.SelectedItem))
+			{
+				messageBox.Text = mail.showMsg((int)numberBox.Value);
+			}
 			mail.quit();
 		}
 

@@ -24,7 +24,8 @@ namespace SEM
         /// <param name="hostName">The name of the POP server to connect to</param>
         /// <param name="userName">The user's username</param>
         /// <param name="password">The user's password</param>
-        public void connect(string hostName,string userName, string password)
+        /// <returns>false if the account could not be reached or refused the user, after its message was shown</returns>
+        public bool connect(string hostName,string userName, string password)
         {
             try
             {
@@ -40,14 +41,16 @@ namespace SEM
                 popBData = Encoding.UTF8.GetBytes(popData);
                 popStream.Write(popBData, 0, popBData.Length);
                 string returnedValue = (popReader.ReadLine());
-                checkForError(returnedValue);
+                if (checkForError(returnedValue))
+                    return false;
                 popStream.Flush();
                 
                 popData = "PASS " + password + Environment.NewLine;
                 popBData = Encoding.UTF8.GetBytes(popData);
                 popStream.Write(popBData, 0, popBData.Length);
                 returnedValue = (popReader.ReadLine());
-                checkForError(returnedValue);//check if the server returned an error code
+                if (checkForError(returnedValue))//check if the server returned an error code
+                    return false;
                 popStream.Flush();
                 // When the .tmsd file is missing, NOM stays 0, so the first update speaks every
                 // message on the server.
@@ -59,42 +62,49 @@ namespace SEM
             catch (SocketException)
             {
                 MessageBox.Show("Could not connect to this account please check the details and try again", "Error connecting to the account");
+                return false;
             }
+            return true;
 
         }
         /// <summary>
-        /// Returns an error message if there was an error with the connection
+        /// Shows the error message if there was an error with the connection, and returns true then
         /// </summary>
-        private void checkForError(string returnedValue)
+        private bool checkForError(string returnedValue)
         {
-           // Only replies starting with "-ERR" are shown. Execution carries on regardless, and a
+           // Only replies starting with "-ERR" are shown, and the caller ends its command. A
            // reply shorter than four characters that is not "+OK" makes Substring throw.
            if (returnedValue !="+OK"&& returnedValue.Substring(0,4)=="-ERR")
             {
                MessageBox.Show(returnedValue,"Error");
+               return true;
             }
+            return false;
         }
         /// <summary>
         /// Connects to the mail account, but this time gets the host name, user name and password from the user file in which all these info is loaded from
         /// </summary>
         /// <param name="userName"></param>
-        public void connectFromFile(string userName)
+        public bool connectFromFile(string userName)
         {
             string hostName, password;
             hostName =IOManager.getHost(userName + ".tmsd");
             password = IOManager.getPass(userName + ".tmsd");
-            connect(hostName, userName, password);
+            return connect(hostName, userName, password);
         }
         /// <summary>
         /// Closes all the streams and connections
         /// </summary>
         public void quit()
         {
-            // The client is closed before the reader and stream that depend on it. This throws if
-            // connect never created them.
-            popServer.Close();
-            popReader.Close();
-            popStream.Close();
+            // The client is closed before the reader and stream that depend on it. There is nothing
+            // to close if connect could not reach the server.
+            if (popServer != null)
+            {
+                popServer.Close();
+                popReader.Close();
+                popStream.Close();
+            }
         }
         /// <summary>
         /// Checks if there were any new messages a if yes speaks them with the specified voice
@@ -167,6 +177,7 @@ namespace SEM
             
             string[] temp = retrieveMail(id);
             myVoice = new Speecher();
+            if (temp != null)//null when the server has no such message
             myVoice.speakMail(temp[0], temp[1], temp[2], temp[3]);
         }
 
@@ -177,8 +188,10 @@ namespace SEM
             popStream.Write(popBData, 0, popBData.Length);
             string tempString = "";
             popTemp = (popReader.ReadLine());
-            // Returns the raw RETR reply, including the "+OK" status line, with no error check, up
-            // to but not including the "." end marker.
+            if (popTemp.StartsWith("-ERR"))//there is no such message
+                return popTemp;
+            // Returns the raw RETR reply, including the "+OK" status line, up to but not including
+            // the "." end marker.
             while (popTemp != null && popTemp != ".")
             {
                 tempString = tempString + popTemp + Environment.NewLine;
@@ -199,7 +212,8 @@ namespace SEM
             popBData = Encoding.UTF8.GetBytes(popData);//Conver the string to byte array, ready to send
             popStream.Write(popBData, 0, popBData.Length);//Send the message through SSL stream
             popTemp = (popReader.ReadLine());//Read the next line from the server-> usually it is OK + message mos => check for error
-            checkForError(popTemp);
+            if (checkForError(popTemp))
+                return null;
             int numOfLines = 0;
             
                 while (popTemp != null && popTemp != ".")

@@ -115,5 +115,14 @@ namespace SEM.Tests
 			Assert.Contains("<http://example.com/menu> see you there.", message);
 			Assert.DoesNotContain("\n.\r", message);
 		}
+
+		[Fact]
+		public void showOfAMissingMessageGivesTheServersReply()
+		{
+			popMail mail = connectAlice();
+			Assert.StartsWith("-ERR", mail.showMsg(9));
+			Assert.StartsWith("+OK", mail.showMsg(1));
+			mail.quit();
+		}
 	}
 }
