@@ -37,35 +37,31 @@ namespace SEM
 			fillAccounts();
 		}
 
-		private void checkButton_Click(object sender, EventArgs e)
+		//each mail command runs on its own connection to the selected account
+		private void runCommand(Action<popMail> command)
 		{
 			popMail mail = new popMail();
 			//a command ends after the message that connect shows
 			if (mail.connectFromFile((string)accountsList.SelectedItem))
 			{
-				mail.update(accountsList.SelectedItem + ".tmsd", true);
+				command(mail);
 			}
 			mail.quit();
+		}
+
+		private void checkButton_Click(object sender, EventArgs e)
+		{
+			runCommand(mail => mail.update(accountsList.SelectedItem + ".tmsd", true));
 		}
 
 		private void readButton_Click(object sender, EventArgs e)
 		{
-			popMail mail = new popMail();
-			if (mail.connectFromFile((string)accountsList.SelectedItem))
-			{
-				mail.readMsg((int)numberBox.Value);
-			}
-			mail.quit();
+			runCommand(mail => mail.readMsg((int)numberBox.Value));
 		}
 
 		private void showButton_Click(object sender, EventArgs e)
 		{
-			popMail mail = new popMail();
-			if (mail.connectFromFile((string)accountsList.SelectedItem))
-			{
-				messageBox.Text = mail.showMsg((int)numberBox.Value);
-			}
-			mail.quit();
+			runCommand(mail => messageBox.Text = mail.showMsg((int)numberBox.Value));
 		}
 
 		private void saveButton_Click(object sender, EventArgs e)
