@@ -121,7 +121,13 @@ namespace SEM
             // NOM holds the highest message number already spoken, loaded from the user's .tmsd
             // file. Only messages numbered NOM+1 up to the current count are read, and the file is
             // updated after each one so that a failure partway through does not repeat earlier
-            // messages.
+            // messages. When messages were deleted on the server, NOM falls to the current count,
+            // so that the messages arriving after them are read.
+            if (numOfMess < NOM)
+            {
+                NOM = numOfMess;
+                IOManager.setNumber(NOM, from);
+            }
             if (numOfMess > NOM)
             {
                NOM++;
@@ -225,17 +231,17 @@ namespace SEM
                         {
 
                             case 'D':
-                                // Only the lines that carry the header's name fill it, so a
+                                // Only the first lines that carry the header's name fill it, so a
                                 // Sender: header or a body line never replaces these fields.
-                                if (popTemp.StartsWith("Date: "))
+                                if (popTemp.StartsWith("Date: ") && tempHeader[0] == null)
                                 tempHeader[0] = popTemp.Substring(6);
                                 break;
                             case 'F':
-                                if (popTemp.StartsWith("From: "))
+                                if (popTemp.StartsWith("From: ") && tempHeader[1] == null)
                                 tempHeader[1] = popTemp.Substring(6);
                                 break;
                             case 'S':
-                                if (popTemp.StartsWith("Subject: "))
+                                if (popTemp.StartsWith("Subject: ") && tempHeader[2] == null)
                                 tempHeader[2] = popTemp.Substring(9);
                                 break;
                             case 'C':
@@ -248,10 +254,11 @@ namespace SEM
                                 break;
                         }
                     }
-                    // Header scanning stops as soon as a text body has been found. The loop below
-                    // then drains the rest of the RETR reply up to ".", so the next command's
-                    // reply is not read as leftover message lines.
-                    if (tempHeader[3] == "")
+                    // Header scanning stops as soon as a text body has been found, or when a text
+                    // part without a body reached the "." end marker. The loop below then drains the
+                    // rest of the RETR reply up to ".", so the next command's reply is not read as
+                    // leftover message lines.
+                    if (tempHeader[3] == "" && popTemp != ".")
                     {
                         popTemp = (popReader.ReadLine());
                         numOfLines++;
@@ -291,10 +298,10 @@ namespace SEM
             if (tempString.Length>=24&&tempString.Substring(14,10).ToLower() == "text/plain")
             {
                 // Skips every line up to the first blank one, which ends this part's headers, so
-                // header text never reaches the spoken body.
+                // header text never reaches the spoken body, or up to the end of a part with no body.
                 tempString = "";
                 popTemp = popReader.ReadLine();
-                while (popTemp != "")
+                while (popTemp != null && popTemp != "" && popTemp != ".")
                 {
                     popTemp = popReader.ReadLine();
                 }
@@ -303,11 +310,10 @@ namespace SEM
                     tempString = tempString + Environment.NewLine;
                     popTemp = popReader.ReadLine();
                 }
-                // The body ends at a line starting with '-' (a MIME boundary), at the "." end
-                // marker, or at end of stream. A non-empty line is needed here because popTemp[0]
-                // would throw on an empty string, and the inner loop below absorbs blank lines to
-                // keep them out of this test.
-                while (popTemp != null && popTemp[0] != '-' && popTemp != ".")
+                // The body ends at a line starting with "--" (a MIME boundary), at the "." end
+                // marker, or at end of stream. The inner loop below absorbs the blank lines between
+                // paragraphs.
+                while (popTemp != null && !popTemp.StartsWith("--") && popTemp != ".")
                 {
                     tempString = tempString + popTemp + Environment.NewLine;
                     popTemp = popReader.ReadLine();

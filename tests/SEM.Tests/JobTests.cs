@@ -4,6 +4,7 @@ namespace SEM.Tests
 {
 	using System;
 	using System.IO;
+	using System.Threading.Tasks;
 	using Xunit;
 
 	//each test runs in a new working folder holding the shipped data files, and reads what is spoken from standard output
@@ -67,20 +68,22 @@ namespace SEM.Tests
 		public void checkMailSpeaksEachNewMessageOnce()
 		{
 			popMail mail = connectAlice();
-			mail.update("alice.tmsd", true);
+			//message 5 has no body and must not hang the check
+			Assert.True(Task.Run(() => mail.update("alice.tmsd", true)).Wait(60000));
 			mail.quit();
 			string said = spoken.ToString();
-			Assert.Equal(4, said.Split(new[] { "a new mail has arrived" }, StringSplitOptions.None).Length - 1);
+			Assert.Equal(5, said.Split(new[] { "a new mail has arrived" }, StringSplitOptions.None).Length - 1);
 			foreach (string line in new[] { "Date:  Mon, 7 Dec 2026 09:15:00 +0000", "From:  Bob Smith  bob@example.com ",
 				"Subject:  Lunch on Friday", "The menu is here:", " see you there.", "Date:  Tue, 8 Dec 2026 18:40:00 +0000",
 				"From:  Carol  carol@example.com ", "Subject:  Holiday photos", "The photos are ready.",
-				"Subject:  Weekly digest", "Body:  This message contains non-text parts",
-				"Date:  Thu, 10 Dec 2026 16:05:00 +0000", "From:  Dan  dan@example.com ", "Subject:  Dinner", "See you at 8." })
+				"From:  News  news@example.com ", "Subject:  Weekly digest", "Body:  This message contains non-text parts",
+				"Date:  Thu, 10 Dec 2026 16:05:00 +0000", "From:  Dan  dan@example.com ", "Subject:  Dinner", "See you at 8.",
+				"Subject:  Call me when you land" })
 			{
 				Assert.Contains(line, said);
 			}
 			Assert.DoesNotContain("http://", said);
-			Assert.Equal(4, IOManager.getNumber("alice.tmsd"));
+			Assert.Equal(5, IOManager.getNumber("alice.tmsd"));
 
 			spoken.GetStringBuilder().Clear();
 			mail = new popMail();
@@ -88,6 +91,14 @@ namespace SEM.Tests
 			mail.update("alice.tmsd", true);
 			mail.quit();
 			Assert.Equal("[volume 100, rate 0] There is no new mail in your inbox", spoken.ToString().Trim());
+
+			//after messages were deleted on the server, the next one to arrive is numbered after the current count
+			IOManager.setNumber(7, "alice.tmsd");
+			mail = new popMail();
+			mail.connectFromFile("alice");
+			mail.update("alice.tmsd", false);
+			mail.quit();
+			Assert.Equal(5, IOManager.getNumber("alice.tmsd"));
 		}
 
 		[Fact]
