@@ -115,7 +115,7 @@ namespace SEM
         {
             myVoice=new Speecher();
             string statReturn = getStat();
-            string[] message= new string[4];
+            string[] message;
             statReturn = countMail(statReturn);
             int numOfMess = int.Parse(statReturn);
             // NOM holds the highest message number already spoken, loaded from the user's .tmsd
@@ -154,8 +154,7 @@ namespace SEM
         }
         public string countMail(string stat)
         {
-            int i;
-            i = 4;
+            int i = 4;
             // Scans from index 4 to the space after the count in a STAT reply of the form "+OK n
             // size". For "+OK 12 3400", i stops at 6 and Substring(3,3) gives " 12", which
             // int.Parse accepts. This throws if the reply has no second space.
@@ -220,7 +219,6 @@ namespace SEM
             popTemp = (popReader.ReadLine());//Read the next line from the server-> usually it is OK + message mos => check for error
             if (checkForError(popTemp))
                 return null;
-            int numOfLines = 0;
             
                 while (popTemp != null && popTemp != ".")
                 {
@@ -261,7 +259,6 @@ namespace SEM
                     if (tempHeader[3] == "" && popTemp != ".")
                     {
                         popTemp = (popReader.ReadLine());
-                        numOfLines++;
                     }
                     else
                     {
@@ -290,8 +287,7 @@ namespace SEM
         /// <returns></returns>
         private string getBody(string lastRow)
         {
-            string tempString = "";
-            tempString = lastRow;
+            string tempString = lastRow;
             // Only a Content-Type line whose value starts at index 14 ("Content-Type: " is 14
             // characters) with "text/plain" is read as the body; any other content type returns an
             // empty string, so the caller keeps scanning the header lines.
