@@ -102,20 +102,20 @@ namespace SEM
 				i++;
 			}
 
-			string[] Array = new string[i];
+			string[] accounts = new string[i];
 			SR.Close();
 
 			SR = new StreamReader("accounts.tmsd");
-			string x = SR.ReadLine();
+			string line = SR.ReadLine();
 			i = 0;
-			while (x != null)
+			while (line != null)
 			{
-				Array[i] = x;
-				x = SR.ReadLine();
+				accounts[i] = line;
+				line = SR.ReadLine();
 				i++;
 			}
 			SR.Close();
-			return Array;
+			return accounts;
 		}//end getAccounts
 
 		public static string getPass(string From)
